@@ -1,0 +1,31 @@
+using DashBar.Classes;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DashBar
+{
+    /// <summary>
+    /// Interaction logic for ModuleSelector.xaml
+    /// </summary>
+    public partial class ModuleSelector : Window
+    {
+        string selectedIm;
+        public ModuleSelector()
+        {
+            InitializeComponent();
+            lstModules.ItemsSource = ModuleFactory.AvailableModules;
+            
+        }
+
+        internal string getModule()
+        {
+            return selectedIm;
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            selectedIm = lstModules.SelectedItem as string;
+            this.Close();
+        }
+    }
+}
