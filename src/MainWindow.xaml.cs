@@ -77,8 +77,8 @@ namespace DashBar
         public void loadTheme(string theme)
         {
             ResourceDictionary skin = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(new System.IO.FileStream("Themes\\" + theme + "\\Main.xaml", System.IO.FileMode.Open));
-            this.Resources.MergedDictionaries.Clear();
-            this.Resources.MergedDictionaries.Add(skin);
+            Application.Current.Resources.MergedDictionaries.Clear();
+            Application.Current.Resources.MergedDictionaries.Add(skin);
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
