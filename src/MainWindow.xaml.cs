@@ -187,7 +187,10 @@ namespace DashBar
         private void addModule(BaseModule m)
         {
             m.Init();
-            mainPanel.Children.Add(m.getControl());
+            if (m.getControl() != null)
+            {
+                mainPanel.Children.Add(m.getControl());
+            }
         }
 
         public void resetDocking()

@@ -22,7 +22,8 @@ namespace DashBar.Classes
             () => new BrightnessModule(),
             () => new UptimeModule(),
             () => new KeyboardLockModule(),
-            () => new ShortcutModule()
+            () => new ShortcutModule(),
+            () => new LockLidModule()
         };
 
         public static List<string> AvailableModules

@@ -41,7 +41,7 @@ namespace DashBar.Tests
             Assert.Empty(s.Modules);
 
             Assert.Equal(new[] { "Processor", "Cpu Frequency", "Memory", "Disk", "DU Meter", "Battery", "Volume",
-                "Brightness", "Uptime", "KeyboardLock", "Shortcut" }, ModuleFactory.AvailableModules);
+                "Brightness", "Uptime", "KeyboardLock", "Shortcut", "Lock on Lid" }, ModuleFactory.AvailableModules);
             foreach (string name in ModuleFactory.AvailableModules)
             {
                 s.Modules.Add(ModuleFactory.getControl(name));

@@ -4,9 +4,10 @@ using System.Windows.Interop;
 
 namespace DashBar.Classes.modules {
     /// <summary>
-    /// Registers nothing yet: Init only calls an empty method, and the constants, struct and import
-    /// are not used in the shown code.
+    /// Registers the main window for lid notifications and locks the computer when the lid closes;
+    /// it has no widget on the bar.
     /// </summary>
+    [Serializable]
     class LockLidModule : BaseModule {
         const int WM_POWERBROADCAST = 0x0218;
         const int DEVICE_NOTIFY_WINDOW_HANDLE = 0x00000000;
@@ -14,6 +15,9 @@ namespace DashBar.Classes.modules {
 
         [DllImport("User32", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         private static extern IntPtr RegisterPowerSettingNotification(IntPtr hRecipient, ref Guid PowerSettingGuid, Int32 Flags);
+
+        [DllImport("User32", SetLastError = true)]
+        private static extern bool LockWorkStation();
 
         /// <summary>
         /// Power setting identifier passed by ref to RegisterPowerSettingNotification.
@@ -31,7 +35,36 @@ namespace DashBar.Classes.modules {
             public byte Data;
         }
 
+        /// <summary>
+        /// Kept here, since HwndSource holds its hooks only weakly; set once the window is
+        /// registered, so a second Init does not register it again.
+        /// </summary>
+        [NonSerialized]
+        HwndSourceHook hook;
+
         void registerLidClosedNotification () {
+            if (hook != null) {
+                return;
+            }
+            IntPtr handle = new WindowInteropHelper(MainWindow.myMainWindow).Handle;
+            RegisterPowerSettingNotification(handle, ref GUID_LIDCLOSE_ACTION, DEVICE_NOTIFY_WINDOW_HANDLE);
+            hook = lidHook;
+            HwndSource.FromHwnd(handle).AddHook(hook);
+        }
+
+        /// <summary>
+        /// The setting's data is 0 when the lid closes and 1 when it opens. A module that is not
+        /// among the saved modules, removed or never saved, locks nothing.
+        /// </summary>
+        IntPtr lidHook (IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled) {
+            if (msg == WM_POWERBROADCAST && wParam.ToInt32() == PBT_POWERSETTINGCHANGE) {
+                POWERBROADCAST_SETTING setting = (POWERBROADCAST_SETTING)Marshal.PtrToStructure(lParam, typeof(POWERBROADCAST_SETTING));
+                if (setting.PowerSetting == GUID_LIDCLOSE_ACTION && setting.Data == 0 &&
+                    DashBar.Classes.Settings.Instance.AppSettings.Modules.Contains(this)) {
+                    LockWorkStation();
+                }
+            }
+            return IntPtr.Zero;
         }
 
         public override string ToString () {
