@@ -11,7 +11,8 @@ namespace DashBar.Classes.controlSettings
     {
 
         /// <summary>
-        /// These flags are not read anywhere in this control.
+        /// The check boxes bind two-way to showRemovable and showNetworkDrives; showSystemPartitions
+        /// has none, since DiskModule.populate never reads it.
         /// </summary>
         public bool showNetworkDrives { get; set; }
         public bool showRemovable { get; set; }
@@ -22,9 +23,12 @@ namespace DashBar.Classes.controlSettings
             InitializeComponent();
         }
 
+        /// <summary>
+        /// DiskModule sets the flags after the constructor, so the bindings take their source here.
+        /// </summary>
         public void Init()
         {
-            
+            this.DataContext = this;
         }
 
         /// <summary>
