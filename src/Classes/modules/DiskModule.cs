@@ -43,8 +43,8 @@ namespace DashBar.Classes.modules {
                     (d.DriveType == DriveType.Fixed) ||
                     ((d.DriveType == DriveType.Network) && showNetworkDrives)) {
                         // Partitions labelled "System Reserved" are skipped whatever the settings
-                        // say.
-                        if (!d.VolumeLabel.Equals("System Reserved")) {
+                        // say; a drive that is not ready has no label to read and is shown.
+                        if (!d.IsReady || !d.VolumeLabel.Equals("System Reserved")) {
                             DiskControl b = new DiskControl();
                         b.Disk = d.Name;
                         // Strips everything but letters, so "C:\" becomes "C".
