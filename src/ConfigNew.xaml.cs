@@ -104,7 +104,7 @@ namespace DashBar
             s.Dock = this.chkDock.IsChecked.Value;
             s.StartWindows = this.chkStart.IsChecked.Value;
             s.CheckUpdates = this.chkUpdate.IsChecked.Value;
-            s.Skin = this.lstSkin.SelectedValue.ToString();
+            s.Skin = this.lstSkin.SelectedValue != null ? this.lstSkin.SelectedValue.ToString() : s.Skin;
             s.Modules = list;
             s.Screen = this.lstMonitor.Text;
 
@@ -200,7 +200,7 @@ namespace DashBar
             }
             saveSettings();
             MainWindow.myMainWindow.resetDocking();
-            MainWindow.myMainWindow.loadTheme(lstSkin.SelectedValue.ToString());
+            MainWindow.myMainWindow.loadTheme(Settings.Instance.AppSettings.Skin);
             MainWindow.myMainWindow.loadModules();
             this.Close();
         }
