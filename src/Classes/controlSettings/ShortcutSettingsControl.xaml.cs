@@ -28,6 +28,7 @@ namespace DashBar.Classes.controlSettings
         {
             txtShortcut.Text = Shortcut;
             txtIcon.Text = Icon;
+            txtLabel.Text = Label;
             if (this.Shortcut != null)
             {
                 // The icon preview is taken from the shortcut target, not from the Icon path.
@@ -57,9 +58,6 @@ namespace DashBar.Classes.controlSettings
                 string val = ofd.FileName;
                 this.txtIcon.Text = val;
                 this.Icon = val;
-                // Choosing an icon also sets Label to that file path; the text box may not
-                // refresh, since Label raises no change notice.
-                this.Label = val;
             }
         }
     }
