@@ -167,6 +167,7 @@ namespace DashBar.Classes.controls
 
         public void Dispose()
         {
+            NetworkChange.NetworkAddressChanged -= new NetworkAddressChangedEventHandler(AddressChangedCallback);
             upstream.Dispose();
             downstream.Dispose();
         }
