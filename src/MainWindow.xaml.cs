@@ -76,7 +76,11 @@ namespace DashBar
 
         public void loadTheme(string theme)
         {
-            ResourceDictionary skin = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(new System.IO.FileStream("Themes\\" + theme + "\\Main.xaml", System.IO.FileMode.Open));
+            ResourceDictionary skin;
+            using (FileStream fs = new System.IO.FileStream("Themes\\" + theme + "\\Main.xaml", System.IO.FileMode.Open))
+            {
+                skin = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(fs);
+            }
             Application.Current.Resources.MergedDictionaries.Clear();
             Application.Current.Resources.MergedDictionaries.Add(skin);
         }
