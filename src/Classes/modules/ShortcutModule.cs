@@ -42,6 +42,9 @@ namespace DashBar.Classes.modules {
 
         }
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        static extern bool DeleteObject (IntPtr hObject);
+
         /// <summary>
         /// Returns null for a missing file so callers leave the image empty.
         /// </summary>
@@ -50,10 +53,16 @@ namespace DashBar.Classes.modules {
                 return null;
             }
             // Uses the icon the shell associates with the file, so a document shows its handler's
-            // icon.
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-               System.Drawing.Icon.ExtractAssociatedIcon(filename).ToBitmap().GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty,
-               BitmapSizeOptions.FromEmptyOptions());
+            // icon. The copy is made from a GDI bitmap, which is deleted once copied.
+            using (System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(filename))
+            using (Bitmap bitmap = icon.ToBitmap()) {
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                var source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                   hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty,
+                   BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);
+                return source;
+            }
         }
 
         public override void saveSettings () {
