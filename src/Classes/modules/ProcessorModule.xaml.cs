@@ -132,6 +132,16 @@ namespace DashBar.Classes.modules {
                 }
             });
 
+            // A rate counter reads 0 on its first sample, so each is sampled once here and read
+            // again a second later.
+            counterList.ForEach(c => {
+                try {
+                    c.NextValue();
+                } catch (InvalidOperationException) {
+                }
+            });
+            System.Threading.Thread.Sleep(1000);
+
             counterList.ForEach(c => {
                 try {
                     // Process CPU time is per core; dividing by ProcessorCount gives a share of
@@ -143,6 +153,7 @@ namespace DashBar.Classes.modules {
                 } catch (InvalidOperationException) {
                 }
             });
+            counterList.ForEach(c => c.Dispose());
             var sb = new System.Text.StringBuilder();
             procDict.OrderByDescending(d => d.Value).ToList().ForEach(d => sb.AppendFormat("{0:00.00}% - {1}", d.Value, d.Key));
 
