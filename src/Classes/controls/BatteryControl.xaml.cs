@@ -10,19 +10,19 @@ namespace DashBar.Classes.controls {
     /// Interaction logic for BatteryControl.xaml
     /// </summary>
     public partial class BatteryControl : UserControl, IBaseControl {
-        PerformanceCounter cpuCounter;
+        PerformanceCounter batteryCounter;
         public BatteryControl () {
             InitializeComponent();
         }
 
         public void Init () {
-            // This counter is only read by getCPUCOunter; Tick uses SystemInformation.PowerStatus
-            // instead.
-            cpuCounter = new PerformanceCounter();
+            // This counter is only read by getBatteryCounter; Tick uses
+            // SystemInformation.PowerStatus instead.
+            batteryCounter = new PerformanceCounter();
 
-            cpuCounter.CategoryName = "BatteryStatus";
-            cpuCounter.CounterName = "Remaining Capacity";
-            cpuCounter.InstanceName = "<All Instances>";
+            batteryCounter.CategoryName = "BatteryStatus";
+            batteryCounter.CounterName = "Remaining Capacity";
+            batteryCounter.InstanceName = "<All Instances>";
 
         }
 
@@ -59,13 +59,13 @@ namespace DashBar.Classes.controls {
                 img.Source = new BitmapImage(new Uri("pack://application:,,,/Resources/Icons/battery_plug.png"));
             }
         }
-        public int getCPUCOunter () {
-            return (int)cpuCounter.NextValue();
+        public int getBatteryCounter () {
+            return (int)batteryCounter.NextValue();
         }
 
         public void Dispose()
         {
-            cpuCounter.Dispose();
+            batteryCounter.Dispose();
         }
     }
 }

@@ -159,7 +159,7 @@ namespace DashBar.Classes.controls
             }
         }
 
-        public int getCPUCOunter()
+        public int getUpstreamCounter()
         {
             return (int)this.upstream.NextValue();
         }

@@ -17,9 +17,9 @@ namespace DashBar.Classes.controls
     public partial class DiskControl : UserControl, IBaseControl
     {
         /// <summary>
-        /// Samples the LogicalDisk "% Disk Time" counter for this drive, despite the field name.
+        /// Samples the LogicalDisk "% Disk Time" counter for this drive.
         /// </summary>
-        PerformanceCounter cpuCounter;
+        PerformanceCounter diskCounter;
 
         /// <summary>
         /// Highest reading seen so far; starts at 1 so the ratio thresholds in Tick never compare
@@ -40,11 +40,11 @@ namespace DashBar.Classes.controls
         /// <summary>
         /// Any counter failure, such as a missing drive instance, reads as 0 so Tick keeps running.
         /// </summary>
-        public float getCPUCOunter()
+        public float getDiskCounter()
         {
             try
             {
-                return cpuCounter.NextValue();
+                return diskCounter.NextValue();
             }
             catch (Exception e)
             {
@@ -120,7 +120,7 @@ namespace DashBar.Classes.controls
                 stck.ToolTip = tooltip(Disk);
             }
             count = (count + 1) % 60;
-            var val = getCPUCOunter();
+            var val = getDiskCounter();
             // Colour is relative to the busiest reading seen so far: at least 90% of that peak is
             // high, 50% is medium.
             maxValue = Math.Max(maxValue, val);
@@ -145,12 +145,12 @@ namespace DashBar.Classes.controls
 
         public void Init()
         {
-            cpuCounter = new PerformanceCounter();
+            diskCounter = new PerformanceCounter();
 
-            cpuCounter.CategoryName = "LogicalDisk";
-            cpuCounter.CounterName = "% Disk Time";
+            diskCounter.CategoryName = "LogicalDisk";
+            diskCounter.CounterName = "% Disk Time";
             // Instance names take the form "C:", so Disk must hold only the letter.
-            cpuCounter.InstanceName = this.Disk + ":";
+            diskCounter.InstanceName = this.Disk + ":";
 
             this.lblDrive.Text = Disk;
             stck.ToolTip = "Loading...";
@@ -159,7 +159,7 @@ namespace DashBar.Classes.controls
 
         public void Dispose()
         {
-            cpuCounter.Dispose();
+            diskCounter.Dispose();
         }
 
         private void boxUsage_ToolTipOpening(object sender, ToolTipEventArgs e)

@@ -12,7 +12,7 @@ namespace DashBar.Classes.controls
     {
         long totalMemory;
 
-        PerformanceCounter cpuCounter;
+        PerformanceCounter memoryCounter;
 
         public bool ShowFree { get; set; }
 
@@ -32,16 +32,16 @@ namespace DashBar.Classes.controls
             return (long)wmi.TotalPhysicalMemory/1000/1000;
         }
 
-        public long getCPUCOunter()
+        public long getMemoryCounter()
         {
             // Reads RawValue, which is the current available megabyte count without needing two
             // samples.
-            return cpuCounter.RawValue;
+            return memoryCounter.RawValue;
         }
 
         public void Tick()
         {
-            long val = getCPUCOunter();
+            long val = getMemoryCounter();
             if (!ShowFree)
             {
                 // Used = total minus available, e.g. 8000 - 3000 = 5000.
@@ -56,10 +56,10 @@ namespace DashBar.Classes.controls
 
         public void Init()
         {
-            cpuCounter = new PerformanceCounter();
+            memoryCounter = new PerformanceCounter();
 
-            cpuCounter.CategoryName = "Memory";
-            cpuCounter.CounterName = "Available MBytes";
+            memoryCounter.CategoryName = "Memory";
+            memoryCounter.CounterName = "Available MBytes";
 
             totalMemory = getTotalRam();
 
@@ -68,7 +68,7 @@ namespace DashBar.Classes.controls
 
         public void Dispose()
         {
-            cpuCounter.Dispose();
+            memoryCounter.Dispose();
         }
     }
 }

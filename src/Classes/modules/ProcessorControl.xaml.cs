@@ -28,7 +28,7 @@ namespace DashBar.Classes.modules {
         /// <summary>
         /// NextValue returns 0 on the first call, since a rate counter needs two samples.
         /// </summary>
-        public int getCPUCOunter () {
+        public int getCPUCounter () {
             return (int)cpuCounter.NextValue();
         }
 
@@ -61,7 +61,7 @@ namespace DashBar.Classes.modules {
             // The style is looked up again each tick so a changed theme resource is picked up.
             GraphColorStyle = (Style)this.FindResource("GraphColor");
 
-            int curValue = getCPUCOunter();
+            int curValue = getCPUCounter();
              history.Enqueue(curValue );
             // Enqueue then dequeue keeps a sliding window of the last 20 samples, the oldest drawn
             // on the left.
