@@ -9,7 +9,7 @@ namespace DashBar
     /// </summary>
     public partial class ModuleSelector : Window
     {
-        string selectedIm;
+        string selectedModule;
         public ModuleSelector()
         {
             InitializeComponent();
@@ -19,12 +19,12 @@ namespace DashBar
 
         internal string getModule()
         {
-            return selectedIm;
+            return selectedModule;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            selectedIm = lstModules.SelectedItem as string;
+            selectedModule = lstModules.SelectedItem as string;
             this.Close();
         }
     }

@@ -62,25 +62,25 @@ namespace DashBar.Classes.controls
         {
             // Integer division runs before the cast, so the bytes under 1 KB are dropped: 1536
             // becomes 1 KB, not 1.5.
-            decimal ddd = (decimal)(tot / 1024);
+            decimal size = (decimal)(tot / 1024);
 
-            if (ddd < 1000)
-                return ((Math.Round(ddd, 2) + "KB"));
+            if (size < 1000)
+                return ((Math.Round(size, 2) + "KB"));
 
-            ddd = ddd / 1024;
+            size = size / 1024;
 
-            if (ddd < 1000)
-                return ((Math.Round(ddd, 2) + "MB"));
+            if (size < 1000)
+                return ((Math.Round(size, 2) + "MB"));
 
-            ddd = ddd / 1024;
+            size = size / 1024;
 
-            if (ddd < 1000)
-                return ((Math.Round(ddd, 2) + "GB"));
+            if (size < 1000)
+                return ((Math.Round(size, 2) + "GB"));
 
-            ddd = ddd / 1024;
+            size = size / 1024;
 
-            if (ddd < 1000)
-                return ((Math.Round(ddd, 2) + "TB"));
+            if (size < 1000)
+                return ((Math.Round(size, 2) + "TB"));
 
             // Only reached at 1000 TB or more, where the raw byte count is shown.
             return (tot + "B");
@@ -99,12 +99,12 @@ namespace DashBar.Classes.controls
             string freeBytes = " " + FriendlyFormatSize(drive.TotalFreeSpace);
             string totalSize = FriendlyFormatSize(drive.TotalSize);
             // Fraction free as a percentage, e.g. 50 GB free of 200 GB gives 25.
-            double vv = ((double)drive.TotalFreeSpace / drive.TotalSize) * 100;
-            string percent = Math.Round(vv) + "%";
+            double freePercent = ((double)drive.TotalFreeSpace / drive.TotalSize) * 100;
+            string percent = Math.Round(freePercent) + "%";
 
             // Side effect: the gray bar height shows used space, e.g. 25% free gives 16 - 4 = 12
             // pixels.
-            this.boxCapacity.Height = 16 - 16 * vv / 100;
+            this.boxCapacity.Height = 16 - 16 * freePercent / 100;
 
             return volumeLabel + "\n" + percent + " free \n" + freeBytes + " / " + totalSize;
         }

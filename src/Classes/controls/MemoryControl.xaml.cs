@@ -25,11 +25,11 @@ namespace DashBar.Classes.controls
         private long getTotalRam()
         {
 
-            var wmi = new Microsoft.VisualBasic.Devices.ComputerInfo();
+            var computerInfo = new Microsoft.VisualBasic.Devices.ComputerInfo();
 
             // Decimal megabytes (divided by 1000 twice), while the counter reports "Available
             // MBytes", so used memory is approximate.
-            return (long)wmi.TotalPhysicalMemory/1000/1000;
+            return (long)computerInfo.TotalPhysicalMemory/1000/1000;
         }
 
         public long getMemoryCounter()

@@ -10,7 +10,7 @@ namespace DashBar.Classes.modules {
     /// Interaction logic for VolumeControl.xaml
     /// </summary>
     public partial class VolumeControl : UserControl, DashBar.Classes.controls.IBaseControl {
-        EndpointVolume p;
+        EndpointVolume volume;
 
         public VolumeControl () {
             InitializeComponent();
@@ -22,8 +22,8 @@ namespace DashBar.Classes.modules {
         /// <summary>
         /// Keeps the slider in step with the endpoint's volume.
         /// </summary>
-        private void p_MixerChanged () {
-            sldVolume.Value = p.MasterVolume;
+        private void volume_MixerChanged () {
+            sldVolume.Value = volume.MasterVolume;
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace DashBar.Classes.modules {
         private void sldVolume_ValueChanged_1 (object sender, RoutedPropertyChangedEventArgs<double> e) {
 
             try {
-                p.MasterVolume = (float)e.NewValue;
+                volume.MasterVolume = (float)e.NewValue;
             } catch (Exception) {
 
             }
@@ -44,7 +44,7 @@ namespace DashBar.Classes.modules {
         private void Button_Click (object sender, RoutedEventArgs e) {
             try {
 
-                p.Mute = !p.Mute;
+                volume.Mute = !volume.Mute;
                 checkMute();
             } catch (Exception) {
 
@@ -54,7 +54,7 @@ namespace DashBar.Classes.modules {
         }
 
         void checkMute () {
-            if (p.Mute) {
+            if (volume.Mute) {
                 img.Source = new BitmapImage(new Uri("pack://application:,,,/Resources/Icons/sound_mute.png"));
 
             } else {
@@ -66,7 +66,7 @@ namespace DashBar.Classes.modules {
         /// Polls each tick, so changes made outside the bar show here too.
         /// </summary>
         public void Tick () {
-            sldVolume.Value = p.MasterVolume;
+            sldVolume.Value = volume.MasterVolume;
             checkMute();
         }
 
@@ -75,15 +75,15 @@ namespace DashBar.Classes.modules {
         /// have run first.
         /// </summary>
         public void Init () {
-            p = new EndpointVolume();
-            sldVolume.Value = p.MasterVolume;
+            volume = new EndpointVolume();
+            sldVolume.Value = volume.MasterVolume;
 
             checkMute();
         }
 
         public void Dispose ()
         {
-            p.Dispose();
+            volume.Dispose();
         }
     }
 }
