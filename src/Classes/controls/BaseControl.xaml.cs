@@ -23,7 +23,7 @@ namespace DashBar.Classes.controls {
         /// </summary>
         public void addControl (IBaseControl b) {
             uc.Add(b);
-            Content.Children.Add(b as UserControl);
+            stck.Children.Add(b as UserControl);
             b.Init();
         }
 
@@ -33,7 +33,7 @@ namespace DashBar.Classes.controls {
         /// </summary>
         public void clearControls () {
             uc.Clear();
-            this.Content.Children.Clear();
+            this.stck.Children.Clear();
         }
 
         public BaseControl (IBaseControl b) : this() {
