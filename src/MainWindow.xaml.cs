@@ -234,7 +234,7 @@ namespace DashBar
 
         private void hideBar()
         {
-            dispatcherTimer.Stop(); ;
+            dispatcherTimer.Stop();
             shlAppBar.DockingEdge = DockingEdges.None;
             this.Visibility = Visibility.Hidden;
             AppMinimized a = new AppMinimized();

@@ -31,7 +31,7 @@ namespace DashBar.Classes.controls {
             bool charging = System.Windows.Forms.SystemInformation.PowerStatus.PowerLineStatus == System.Windows.Forms.PowerLineStatus.Online;
 
             // BatteryLifePercent is a fraction 0–1, so 0.456 becomes 46.
-            int battPercent = (int)Math.Round((double)(System.Windows.Forms.SystemInformation.PowerStatus.BatteryLifePercent * 100));
+            int battPercent = (int)Math.Round(System.Windows.Forms.SystemInformation.PowerStatus.BatteryLifePercent * 100);
             txtLevel.Text =battPercent+ "%";
             if (!charging) {
                 // BatteryLifeRemaining is in seconds, so 5400 shows as 1:30; minutes are not

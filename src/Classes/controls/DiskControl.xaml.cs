@@ -60,9 +60,9 @@ namespace DashBar.Classes.controls
         /// <returns>Friendly string</returns>
         static string FriendlyFormatSize(long tot)
         {
-            // Integer division runs before the cast, so the bytes under 1 KB are dropped: 1536
-            // becomes 1 KB, not 1.5.
-            decimal size = (decimal)(tot / 1024);
+            // Integer division runs before the conversion to decimal, so the bytes under 1 KB are
+            // dropped: 1536 becomes 1 KB, not 1.5.
+            decimal size = tot / 1024;
 
             if (size < 1000)
                 return ((Math.Round(size, 2) + "KB"));
@@ -124,12 +124,12 @@ namespace DashBar.Classes.controls
             // Colour is relative to the busiest reading seen so far: at least 90% of that peak is
             // high, 50% is medium.
             maxValue = Math.Max(maxValue, val);
-            if (val >= ((double)maxValue * 0.9))
+            if (val >= maxValue * 0.9)
             {
                 boxUsage.Fill = (Brush)Application.Current.Resources["ModuleDiskHigh"];
 
             }
-            else if (val >= (double)maxValue * 0.5)
+            else if (val >= maxValue * 0.5)
             {
                 boxUsage.Fill = (Brush)Application.Current.Resources["ModuleDiskMedium"];
 

@@ -16,8 +16,7 @@ namespace DashBar.Classes.modules {
         /// runs again.
         /// </summary>
         public override void saveSettings () {
-            string interfaceSelected = (mySettingsControl as DUMeterSettingsControl).Interface;
-            Interface = interfaceSelected;
+            Interface = (mySettingsControl as DUMeterSettingsControl).Interface;
            
 
         }

@@ -93,7 +93,7 @@ namespace DashBar.Classes.modules {
             cpuCounter.CounterName = "% Processor Time";
             cpuCounter.InstanceName = "_Total";
 
-            GraphColorStyle = (Style)this.FindResource("GraphColor"); ;
+            GraphColorStyle = (Style)this.FindResource("GraphColor");
             // Each of the 20 lines sits 3 pixels apart, so the graph spans 0–57 of the 60-pixel
             // canvas.
             for (int i = 0; i < GraphArray.Length; i++) {
